@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class TouchInput : MonoBehaviour
+{
+    private Vector2 previous; 
+    private Vector2 current; 
+    private float touchDelta;
+    public float comfort;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+
+    void Update()
+    {
+        // Only single-finger input is read; with two or more touches, Began and Ended are ignored.
+        if (Input.touchCount == 1)
+        {
+            Touch touch = Input.GetTouch(0);
+            if (touch.phase == TouchPhase.Began)
+            {
+                this.previous = Input.GetTouch(0).position;
+            }
+            if (touch.phase == TouchPhase.Ended)
+            {
+                this.current = Input.GetTouch(0).position;
+                // Compares distances from the screen origin, not the swipe vector, so the sign
+                // depends on where the swipe happens on screen as much as its direction.
+                this.touchDelta = this.current.magnitude - this.previous.magnitude;
+                
+                // Moves shorter than comfort, in pixels, are treated as a tap.
+                if (Mathf.Abs(this.touchDelta) > this.comfort) //This if is optionnal but allow to be sure it's an swipe
+                {
+                    if (this.touchDelta > 0)
+                    {
+                        // The dominant axis decides horizontal versus vertical; the labels come
+                        // from the sign of the magnitude difference above, not from the x or y
+                        // sign.
+                        if (Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y))      // for the left swipe or the right swipe
+                        {
+                            Debug.Log("left");
+                        }
+                        else
+                        {
+                            Debug.Log("bottom");
+                        }
+                    }
+                    else
+                    {
+                        if (Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y))       // for the left swipe or the right swipe
+                        {
+                            Debug.Log("right");
+                        }
+                        else
+                        {
+                            Debug.Log("top");
+                        }
+                    }
+                }
+                else
+                {
+                    Debug.Log("1 touch");
+                }
+
+            }
+        }
+    }
+}
