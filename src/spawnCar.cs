@@ -8,10 +8,10 @@ public class spawnCar : MonoBehaviour {
 	public GameObject point3;
 	public GameObject point4;
 	private float Timer;
-	public Score scoreScript;
+	public TimeScore scoreScript;
 	void Start()
 	{
-		scoreScript = GameObject.FindGameObjectWithTag("score").GetComponent<Score>();
+		scoreScript = GameObject.FindGameObjectWithTag("score").GetComponent<TimeScore>();
 	}
 	void Awake()
 	{
