@@ -2,7 +2,6 @@
 // them, with blank objects for the art, then plays it on the commands read from standard input.
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 public static class Program {
@@ -75,20 +74,20 @@ public static class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			float[] n = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+			float N(int i) { return float.Parse(words[i], CultureInfo.InvariantCulture); }
 			if (words.Length == 0) {
 				continue;
 			} else if (words[0] == "wait") {
-				PlayerLoop.Play(n[0]);
+				PlayerLoop.Play(N(1));
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "at {0:F2} s:", Time.time));
 				foreach (GameObject o in PlayerLoop.Objects) {
 					Console.WriteLine("  " + o.name + " " + o.transform.position + " " + o.transform.rotation);
 				}
 			} else if (words[0] == "swipe") {
-				Touch(n[0], n[1], TouchPhase.Began);
-				Touch(n[2], n[3], TouchPhase.Ended);
+				Touch(N(1), N(2), TouchPhase.Began);
+				Touch(N(3), N(4), TouchPhase.Ended);
 			} else if (words[0] == "move") {
-				player.Move(n[0]);
+				player.Move(N(1));
 			} else {
 				Console.WriteLine("unknown command: " + line);
 			}
