@@ -28,18 +28,15 @@ public class TouchInput : MonoBehaviour
             if (touch.phase == TouchPhase.Ended)
             {
                 this.current = Input.GetTouch(0).position;
-                // Compares distances from the screen origin, not the swipe vector, so the sign
-                // depends on where the swipe happens on screen as much as its direction.
-                this.touchDelta = this.current.magnitude - this.previous.magnitude;
+                // The swipe's move along its dominant axis, so the sign is its direction there.
+                this.touchDelta = Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y) ? this.current.x - this.previous.x : this.current.y - this.previous.y;
                 
                 // Moves shorter than comfort, in pixels, are treated as a tap.
                 if (Mathf.Abs(this.touchDelta) > this.comfort) //This if is optionnal but allow to be sure it's an swipe
                 {
                     if (this.touchDelta > 0)
                     {
-                        // The dominant axis decides horizontal versus vertical; the labels come
-                        // from the sign of the magnitude difference above, not from the x or y
-                        // sign.
+                        // The dominant axis decides horizontal versus vertical; the sign above, the label.
                         if (Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y))      // for the left swipe or the right swipe
                         {
                             Debug.Log("left");

@@ -195,6 +195,8 @@ public class GameTests {
 			Swipe(100, 100, 120, 400);
 			Swipe(120, 400, 100, 100);
 			Swipe(100, 100, 110, 100);
+			Swipe(100, 500, 300, 380);
+			Swipe(500, 100, 380, 300);
 			Touch down = new Touch { position = new Vector2(100, 100), phase = TouchPhase.Began };
 			Touch up = new Touch { position = new Vector2(400, 120), phase = TouchPhase.Ended };
 			Input.SetTouches(down, down);
@@ -204,7 +206,7 @@ public class GameTests {
 		} finally {
 			Console.SetOut(console);
 		}
-		Assert.Equal(new[] { "left", "right", "bottom", "top", "1 touch" }, log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+		Assert.Equal(new[] { "left", "right", "bottom", "top", "1 touch", "left", "bottom" }, log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
 	}
 
 	[Fact]
