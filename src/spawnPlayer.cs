@@ -12,33 +12,33 @@ public class spawnPlayer : MonoBehaviour {
 
 		if(temp == 0) {
 			Vector3 point = new Vector3(0,.686f, -3.041f);
-			GameObject clone = Instantiate(garageList[0], point, rotationSpawn.transform.rotation) as GameObject;
+			GameObject clone = Instantiate(garageList[0], point, rotationSpawn.transform.rotation);
 			// Forces unit scale on the clone regardless of the prefab's own scale.
 			clone.transform.localScale = new Vector3(1, 1, 1);
 			player = clone.GetComponent<ButtonControl>();
 		}
 		else if (temp == 1) {
 			Vector3 point = new Vector3(0,.686f, -3.041f);
-			GameObject clone = Instantiate(garageList[1], point, rotationSpawn.transform.rotation) as GameObject;
+			GameObject clone = Instantiate(garageList[1], point, rotationSpawn.transform.rotation);
 			clone.transform.localScale = new Vector3(1, 1, 1);
 			player = clone.GetComponent<ButtonControl>();
 		}
 		else if (temp == 2) {
 			Vector3 point = new Vector3(0,.686f, -3.041f);
-			GameObject clone = Instantiate (garageList[2], point, rotationSpawn.transform.rotation) as GameObject;
+			GameObject clone = Instantiate (garageList[2], point, rotationSpawn.transform.rotation);
 			clone.transform.localScale = new Vector3(1, 1, 1);
 			player = clone.GetComponent<ButtonControl>();
 		}
 		else if (temp == 3) {
 			Vector3 point = new Vector3(0,.686f, -3.041f);
 			// Cars 3 and 4 take their rotation from prefab 3 instead of the rotationSpawn marker.
-			GameObject clone = Instantiate (garageList[3], point, garageList[3].transform.rotation) as GameObject;
+			GameObject clone = Instantiate (garageList[3], point, garageList[3].transform.rotation);
 			clone.transform.localScale = new Vector3(1, 1, 1);
 			player = clone.GetComponent<ButtonControl>();
 		}
 		else if (temp == 4) {
 			Vector3 point = new Vector3(0,.686f, -3.041f);
-			GameObject clone = Instantiate (garageList[4], point, garageList[3].transform.rotation) as GameObject;
+			GameObject clone = Instantiate (garageList[4], point, garageList[3].transform.rotation);
 			clone.transform.localScale = new Vector3(1, 1, 1);
 			player = clone.GetComponent<ButtonControl>();
 		}
