@@ -4,10 +4,10 @@ using UnityEngine.UI;
 public class ShowPanel : MonoBehaviour {
 	private Vector3 location;
 	void Start () {
-		GameObject uiPanel = GameObject.FindGameObjectWithTag("canvas");
+		GameObject canvas = GameObject.FindGameObjectWithTag("canvas");
 		// Passing false keeps local layout values instead of preserving world position under the
 		// canvas.
-		this.transform.SetParent(uiPanel.transform, false);
+		this.transform.SetParent(canvas.transform, false);
 		GameObject spawnPanel = GameObject.FindGameObjectWithTag("spawn");
 		location = spawnPanel.transform.position;
 		// Moves from wherever the panel was placed to the spawn marker; ignoring time scale lets
