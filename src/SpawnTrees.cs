@@ -37,20 +37,20 @@ public class SpawnTrees : MonoBehaviour {
 			{
 				// Values 1 to 4 pick one of four points; the same point may be picked twice in one
 				// round.
-				int indexs = Random.Range(1, 5);
-				if(indexs == 1)
+				int pointIndex = Random.Range(1, 5);
+				if(pointIndex == 1)
 				{
 					Instantiate(veg, point1tree.transform.position, veg.transform.rotation);
 				}
-				if (indexs == 2)
+				if (pointIndex == 2)
 				{
 					Instantiate(veg, point2tree.transform.position, veg.transform.rotation);
 				}
-				if (indexs == 3)
+				if (pointIndex == 3)
 				{
 					Instantiate(veg, point3tree.transform.position, veg.transform.rotation);
 				}
-				if (indexs == 4)
+				if (pointIndex == 4)
 				{
 					Instantiate(veg, point4tree.transform.position, veg.transform.rotation);
 				}
