@@ -61,8 +61,8 @@ public class spawnCar : MonoBehaviour {
 					}
 				}
 				laneArray[j] = index;
-				int index2 = Random.Range(0, enemies.Length); // mozliwe prefaby
-				GameObject enemy = enemies[index2]; // bierzemy losowy
+				int enemyIndex = Random.Range(0, enemies.Length); // mozliwe prefaby
+				GameObject enemy = enemies[enemyIndex]; // bierzemy losowy
 			if(index == 1) //if this lane was not used prior to this instance create an enemy at that position in the x axis
 			{
 				Instantiate(enemy, point1.transform.position, Quaternion.identity);
