@@ -28,8 +28,9 @@ public class TouchInput : MonoBehaviour
             if (touch.phase == TouchPhase.Ended)
             {
                 this.current = Input.GetTouch(0).position;
+                bool horizontal = Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y);
                 // The swipe's move along its dominant axis, so the sign is its direction there.
-                this.touchDelta = Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y) ? this.current.x - this.previous.x : this.current.y - this.previous.y;
+                this.touchDelta = horizontal ? this.current.x - this.previous.x : this.current.y - this.previous.y;
                 
                 // Moves shorter than comfort, in pixels, are treated as a tap.
                 if (Mathf.Abs(this.touchDelta) > this.comfort) //This if is optionnal but allow to be sure it's an swipe
@@ -37,7 +38,7 @@ public class TouchInput : MonoBehaviour
                     if (this.touchDelta > 0)
                     {
                         // The dominant axis decides horizontal versus vertical; the sign above, the label.
-                        if (Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y))      // for the left swipe or the right swipe
+                        if (horizontal)      // for the left swipe or the right swipe
                         {
                             Debug.Log("left");
                         }
@@ -48,7 +49,7 @@ public class TouchInput : MonoBehaviour
                     }
                     else
                     {
-                        if (Mathf.Abs(this.current.x - this.previous.x) > Mathf.Abs(this.current.y - this.previous.y))       // for the left swipe or the right swipe
+                        if (horizontal)       // for the left swipe or the right swipe
                         {
                             Debug.Log("right");
                         }
